@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class soundManager {
+     public enum Sound {
+        PlayerJump,
+        PlayerStep,
+        Slowdown,
+        Stop,
+        Resume,
+        RobberJump,
+        Victory,
+        Lose
+    }
+
+    public static void PlaySound(Sound sound) {
+        GameObject soundGameObject = new GameObject("Sound");
+        AudioSource audioSource = soundGameObject.AddComponent<AudioSource>();
+    }
+}
