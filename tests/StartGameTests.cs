@@ -10,22 +10,12 @@ public class StartGameTests
     [Fact]
     public void ReturnOnTheTitleLoadsLevel1()
     {
-        SceneManager.sceneLoaded += BuildTitle;
-        SceneManager.LoadScene("Title");
-        Engine.Frame();
-        Engine.Frame();
+        Level.Load("Title");
+        Level.Frames(2);
         Assert.Equal("Title", SceneManager.GetActiveScene().name);
 
         Input.PressKey(KeyCode.Return);
-        Engine.Frame();
-        Engine.Frame();
-        SceneManager.sceneLoaded -= BuildTitle;
+        Level.Frames(2);
         Assert.Equal("Level1", SceneManager.GetActiveScene().name);
-    }
-
-    static void BuildTitle(Scene scene)
-    {
-        if (scene.name == "Title")
-            new GameObject("title").AddComponent<startGame>();
     }
 }
