@@ -196,5 +196,18 @@ namespace UnityEngine
 
     public class SpriteRenderer : Component { }
 
-    public class AudioSource : Component { }
+    // plays nothing: it keeps the clips it was asked to play
+    public class AudioSource : Component
+    {
+        public readonly List<AudioClip> played = new List<AudioClip>();
+        public void PlayOneShot(AudioClip clip) => played.Add(clip);
+    }
+
+    public class AudioClip : Object { }
+
+    // no assets ship: a load hands back a blank placeholder named after the path
+    public static class Resources
+    {
+        public static T Load<T>(string path) where T : Object, new() => new T { name = path };
+    }
 }

@@ -15,5 +15,6 @@ public static class soundManager {
     public static void PlaySound(Sound sound) {
         GameObject soundGameObject = new GameObject("Sound");
         AudioSource audioSource = soundGameObject.AddComponent<AudioSource>();
+        audioSource.PlayOneShot(Resources.Load<AudioClip>(sound.ToString()));
     }
 }

@@ -97,11 +97,13 @@ public class PlayerMovement : MonoBehaviour
             //facing right
             transform.localScale = new Vector3(-1f, 1f, 1f);
             anim.Play("Base Layer.DetectWalk", 0, 0.25f);
+            soundManager.PlaySound(soundManager.Sound.PlayerStep);
         } 
         if(Hinput < 0 && ((AnimatorClipInfo[])anim.GetCurrentAnimatorClipInfo(0))[0].clip.name != "Base Layer.DetectWalk") {
             //facing left
             transform.localScale = new Vector3(1f, 1f, 1f);
             anim.Play("Base Layer.DetectWalk", 0, 0.25f);
+            soundManager.PlaySound(soundManager.Sound.PlayerStep);
         } 
 
         //Player movement code if A or D is being pressed
@@ -150,6 +152,7 @@ public class PlayerMovement : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Space) && CheckIfGrounded()==true)
         {
             rb2D.AddForce(transform.up * thrust);
+            soundManager.PlaySound(soundManager.Sound.PlayerJump);
         }
     }
 
@@ -193,6 +196,7 @@ public class PlayerMovement : MonoBehaviour
                 pause = true;
                 //slowdown arrow appears
                 arrow.transform.localScale = new Vector3(.5f, .5f, 0);
+                soundManager.PlaySound(soundManager.Sound.Slowdown);
                 hasTouchedGround = false;   
             }
             
@@ -200,6 +204,7 @@ public class PlayerMovement : MonoBehaviour
 
         if(Input.GetMouseButtonUp(0) && (pause == true)){
             Shoot();
+            soundManager.PlaySound(soundManager.Sound.Resume);
 
             pause = false;
             //update time and run slowmo
@@ -230,6 +235,7 @@ public class PlayerMovement : MonoBehaviour
                 
             }
             if(Time.timeScale <= .01){
+                if(Time.timeScale > 0) soundManager.PlaySound(soundManager.Sound.Stop);
                 Time.timeScale = 0;
                 bloomLayer.intensity.value = 10f;
                 arrow.transform.localScale = new Vector3(1f, 1f, 0);

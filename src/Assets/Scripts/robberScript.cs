@@ -141,6 +141,7 @@ public class robberScript: MonoBehaviour
             if (robberJump && CheckIfGrounded() == true)
             {
                 rb2D.AddForce(transform.up * thrust);
+                soundManager.PlaySound(soundManager.Sound.RobberJump);
 
 
                 //reset the thrust variable so they player can't flyyy
@@ -189,6 +190,7 @@ public class robberScript: MonoBehaviour
         {
             loseTar.SetActive(true);
             loseText.SetActive(true);
+            soundManager.PlaySound(soundManager.Sound.Lose);
             levelRestart = 1;
             transform.localScale = new Vector3(0f, 0f, 0f);
         }
@@ -199,6 +201,7 @@ public class robberScript: MonoBehaviour
         {
             victoryTar.SetActive(true);
             victoryText.SetActive(true);
+            soundManager.PlaySound(soundManager.Sound.Victory);
             levelEnd = 1;
             transform.localScale = new Vector3(0f, 0f, 0f);
         }
