@@ -17,10 +17,6 @@ static class Level
     public static GameObject player => GameObject.Find("player");
     public static GameObject robber => GameObject.Find("robber");
 
-    // the trigger zone of that name reaches the object
-    public static void Trigger(GameObject gameObject, string trigger) =>
-        gameObject.SendMessage("OnTriggerEnter2D", GameObject.Find(trigger).GetComponent<Collider2D>());
-
     public static void Frames(int count)
     {
         for (int i = 0; i < count; i++)

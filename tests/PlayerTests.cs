@@ -99,7 +99,7 @@ public class PlayerTests
         Assert.Equal("Level3", SceneManager.GetActiveScene().name);
 
         player = Level.player;
-        Level.Trigger(player, "death");
+        Scenes.Trigger(player, "death");
         Level.Frames(1);
         Assert.NotSame(player, Level.player);
         Assert.Equal("Level3", SceneManager.GetActiveScene().name);

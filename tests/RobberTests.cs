@@ -10,17 +10,17 @@ public class RobberTests
         Level.Load("Level1");
         GameObject robber = Level.robber;
         Rigidbody2D body = robber.GetComponent<Rigidbody2D>();
-        Level.Trigger(robber, "moveRight");
+        Scenes.Trigger(robber, "moveRight");
         Level.Frames(20);
         Assert.Equal(6, body.velocity.x);
         Assert.Equal(-1, robber.transform.localScale.x);
 
-        Level.Trigger(robber, "moveLeft");
+        Scenes.Trigger(robber, "moveLeft");
         Level.Frames(1);
         Assert.Equal(-6, body.velocity.x);
         Assert.Equal(1, robber.transform.localScale.x);
 
-        Level.Trigger(robber, "moveUp");
+        Scenes.Trigger(robber, "moveUp");
         Level.Frames(1);
         Assert.Equal(60, body.velocity.y);
     }
@@ -50,7 +50,7 @@ public class RobberTests
     {
         Level.Load("Level2");
         robberScript robber = Level.robber.GetComponent<robberScript>();
-        Level.Trigger(robber.gameObject, "helicopter");
+        Scenes.Trigger(robber.gameObject, "helicopter");
         Assert.True(robber.loseTar.activeSelf);
         Assert.True(robber.loseText.activeSelf);
         Assert.Equal(0, robber.transform.localScale.x);

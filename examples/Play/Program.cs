@@ -42,10 +42,10 @@ Console.WriteLine($"time back: time scale {Time.timeScale}, bloom {bloom.intensi
 
 // the robber runs and jumps where the triggers send him, and is caught
 Rigidbody2D robberBody = robber.GetComponent<Rigidbody2D>();
-robber.SendMessage("OnTriggerEnter2D", GameObject.Find("moveRight").GetComponent<Collider2D>());
+Scenes.Trigger(robber, "moveRight");
 Frames(12);
 Console.WriteLine($"robber ran right: velocity {robberBody.velocity}");
-robber.SendMessage("OnTriggerEnter2D", GameObject.Find("moveUp").GetComponent<Collider2D>());
+Scenes.Trigger(robber, "moveUp");
 Frames(1);
 Console.WriteLine($"robber jumped: velocity {robberBody.velocity}");
 robber.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = player });

@@ -53,6 +53,10 @@ public static class Scenes
         script.loseText = Hidden("loseText");
     }
 
+    // the trigger zone of that name reaches the object
+    public static void Trigger(GameObject gameObject, string trigger) =>
+        gameObject.SendMessage("OnTriggerEnter2D", GameObject.Find(trigger).GetComponent<Collider2D>());
+
     static GameObject Make(string name, string tag = "Untagged", float x = 0, float y = 0, float z = 0)
     {
         GameObject gameObject = new GameObject(name) { tag = tag };
