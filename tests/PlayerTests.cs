@@ -17,16 +17,20 @@ public class PlayerTests
         Level.Frames(20);
         Assert.Equal(6, body.velocity.x);
         Assert.Equal(-1, Level.player.transform.localScale.x);
-        Assert.Equal("Base Layer.DetectWalk", anim.GetCurrentAnimatorClipInfo(0)[0].clip.name);
+        Assert.Equal("DetectWalk", anim.GetCurrentAnimatorClipInfo(0)[0].clip.name);
 
         // no input: the speed falls to 5 and he idles; then he runs left from there
         Input.SetAxis("Horizontal", 0);
         Level.Frames(1);
-        Assert.Equal("Base Layer.DetectIdle", anim.GetCurrentAnimatorClipInfo(0)[0].clip.name);
+        Assert.Equal("DetectIdle", anim.GetCurrentAnimatorClipInfo(0)[0].clip.name);
         Input.SetAxis("Horizontal", -1);
         Level.Frames(1);
         Assert.Equal(-5.5f, body.velocity.x);
         Assert.Equal(1, Level.player.transform.localScale.x);
+        // straight back to the right, still walking: he turns
+        Input.SetAxis("Horizontal", 1);
+        Level.Frames(1);
+        Assert.Equal(-1, Level.player.transform.localScale.x);
     }
 
     [Fact]

@@ -23,6 +23,12 @@ public class RobberTests
         Scenes.Trigger(robber, "moveUp");
         Level.Frames(1);
         Assert.Equal(60, body.velocity.y);
+        // he jumps while grounded until he has touched the goal, then once more
+        Level.Frames(1);
+        Assert.Equal(120, body.velocity.y);
+        Scenes.Trigger(robber, "moveGoal");
+        Level.Frames(2);
+        Assert.Equal(180, body.velocity.y);
     }
 
     [Theory]

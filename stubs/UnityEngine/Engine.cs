@@ -13,6 +13,9 @@ namespace UnityEngine
 
         // the components of type T on the live, active objects
         public static T[] FindObjectsOfType<T>() => GameObject.live.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToArray();
+
+        // the object goes once t seconds of game time have passed, before the next frame's scripts run
+        public static void Destroy(Object obj, float t) => Engine.doomed[(GameObject)obj] = t;
     }
 
     public class GameObject : Object
@@ -78,10 +81,17 @@ namespace UnityEngine
     public static class Engine
     {
         static float fixedSteps;
+        internal static readonly Dictionary<GameObject, float> doomed = new Dictionary<GameObject, float>();
 
         public static void Frame()
         {
             SceneManager.LoadPending();
+            foreach (GameObject gameObject in doomed.Keys.ToList())
+                if ((doomed[gameObject] -= 0.02f * Time.timeScale) <= 0)
+                {
+                    doomed.Remove(gameObject);
+                    GameObject.live.Remove(gameObject);
+                }
             foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>().Where(s => !s.started))
             {
                 script.started = true;
@@ -177,14 +187,14 @@ namespace UnityEngine
                 && MathF.Abs(c.transform.position.x - point.x) <= size.x / 2 && MathF.Abs(c.transform.position.y - point.y) <= size.y / 2);
     }
 
-    // no animations: it only keeps the state last played
+    // no animations: it only keeps the state last played, whose clip is named as the state less its layer
     public class Animator : Component
     {
         string state = "";
 
         public void Play(string stateName, int layer, float normalizedTime) => state = stateName;
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) =>
-            new[] { new AnimatorClipInfo { clip = new AnimationClip { name = state } } };
+            new[] { new AnimatorClipInfo { clip = new AnimationClip { name = state.Substring(state.LastIndexOf('.') + 1) } } };
     }
 
     public struct AnimatorClipInfo
@@ -203,7 +213,10 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) => played.Add(clip);
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length;
+    }
 
     // no assets ship: a load hands back a blank placeholder named after the path
     public static class Resources

@@ -15,6 +15,9 @@ public static class soundManager {
     public static void PlaySound(Sound sound) {
         GameObject soundGameObject = new GameObject("Sound");
         AudioSource audioSource = soundGameObject.AddComponent<AudioSource>();
-        audioSource.PlayOneShot(Resources.Load<AudioClip>(sound.ToString()));
+        AudioClip clip = Resources.Load<AudioClip>(sound.ToString());
+        audioSource.PlayOneShot(clip);
+        //remove the object once its clip has played
+        Object.Destroy(soundGameObject, clip.length);
     }
 }

@@ -148,7 +148,7 @@ public class robberScript: MonoBehaviour
                 thrust = minThrust;
 
                 //return to default state once he touches yourself part
-                if (goalReached = true)
+                if (goalReached == true)
                 {
                     robberJump = false;
                     goalReached = false;
