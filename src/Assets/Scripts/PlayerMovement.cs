@@ -93,13 +93,13 @@ public class PlayerMovement : MonoBehaviour
         float Hinput = Input.GetAxisRaw("Horizontal");
 
         //animation walk
-        if(Hinput > 0 && (((AnimatorClipInfo[])anim.GetCurrentAnimatorClipInfo(0))[0].clip.name != "DetectWalk" || transform.localScale.x > 0)) {
+        if(Hinput > 0 && (anim.GetCurrentAnimatorClipInfo(0)[0].clip.name != "DetectWalk" || transform.localScale.x > 0)) {
             //facing right
             transform.localScale = new Vector3(-1f, 1f, 1f);
             anim.Play("Base Layer.DetectWalk", 0, 0.25f);
             soundManager.PlaySound(soundManager.Sound.PlayerStep);
         } 
-        if(Hinput < 0 && (((AnimatorClipInfo[])anim.GetCurrentAnimatorClipInfo(0))[0].clip.name != "DetectWalk" || transform.localScale.x < 0)) {
+        if(Hinput < 0 && (anim.GetCurrentAnimatorClipInfo(0)[0].clip.name != "DetectWalk" || transform.localScale.x < 0)) {
             //facing left
             transform.localScale = new Vector3(1f, 1f, 1f);
             anim.Play("Base Layer.DetectWalk", 0, 0.25f);
